@@ -140,6 +140,7 @@ public class ScenePlayer
                 piece = Build(words[1], true);
                 piece.tag = count == 5 ? words[2] : piece.tag;
                 piece.AddComponent<DragController>();
+                Compare();
             }
             return Trigger(piece, words[count - 1], "OnTriggerEnter2D");
         }

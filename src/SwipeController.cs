@@ -29,9 +29,9 @@ public class SwipeController : MonoBehaviour
                 endPos = Input.GetTouch(0).position;
                 direction = startPos - endPos;
 
-                // -direction.x is endPos.x - startPos.x, so this is true for any leftward
-                // movement, e.g. start 300, end 100.
-                if (-direction.x < 0)
+                // -direction.x is endPos.x - startPos.x, so this is true for any rightward
+                // movement, e.g. start 100, end 300.
+                if (-direction.x > 0)
                 {
                     cameraObject.GetComponent<Animator>().SetInteger("State", 1);
                 }

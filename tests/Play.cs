@@ -19,7 +19,7 @@ public abstract class Play
         return Run(commands);
     }
 
-    protected string Run(string commands) => string.Join("\n", commands.Split(';', StringSplitOptions.RemoveEmptyEntries).Select(c => player.Run(c.Trim())));
+    protected string Run(string commands) => string.Join("\n", commands.Split(';').Select(c => player.Run(c.Trim())).Where(o => o.Length > 0));
 
     /// <summary>Stars made, the next arrow shown, and the next scene loaded.</summary>
     protected static void AssertWon(string output, int stars, int next)
