@@ -16,6 +16,7 @@ public class ScenePlayer
 {
     const float FrameLength = 1f / 50;
     MonoBehaviour script;
+    bool started;
     Look look;
     readonly List<string> changes = new List<string>();
 
@@ -109,6 +110,13 @@ public class ScenePlayer
     {
         string command = words[0];
         int count = words.Count;
+        if (!started && command != "set")
+        {
+            // The engine runs the scene's first frame before the player can act.
+            Engine.Frame(FrameLength);
+            Compare();
+            started = true;
+        }
         if (command == "set" && (count == 3 || count == 4))
         {
             return Set(words[1], words[2], count == 4 ? words[3] : null);
@@ -120,7 +128,8 @@ public class ScenePlayer
             {
                 return "no script " + words[1];
             }
-            GameObject obj = Build(words[2], true);
+            GameObject obj = Object(words[2]) ?? Build(words[2], true);
+            obj.SetActive(true);
             obj.tag = count == 4 ? words[3] : obj.tag;
             Wire((MonoBehaviour)obj.AddComponent(helper));
         }
@@ -134,14 +143,15 @@ public class ScenePlayer
         }
         else if (command == "drop" && (count == 4 || count == 5) && words[count - 2] == "on")
         {
-            GameObject piece = Object(words[1]);
+            // A piece may bear its slot's name.
+            GameObject piece = Engine.Objects.FirstOrDefault(o => o.name == words[1] && o != Shown(words[count - 1]));
             if (piece == null)
             {
                 piece = Build(words[1], true);
-                piece.tag = count == 5 ? words[2] : piece.tag;
                 piece.AddComponent<DragController>();
                 Compare();
             }
+            piece.tag = count == 5 ? words[2] : piece.tag;
             return Trigger(piece, words[count - 1], "OnTriggerEnter2D");
         }
         else if (command == "leave" && count == 3)
@@ -218,15 +228,15 @@ public class ScenePlayer
         {
             return fieldName + " takes a whole number";
         }
+        // An Inspector value, set before the frames that read it: no frame runs.
         field.SetValue(owner, field.FieldType == typeof(int) ? int.Parse(value) : value);
-        Engine.Frame(FrameLength);
         return null;
     }
 
     /// <summary>Mouse messages to a shown object, the pointer moved to the position before the second.</summary>
     string Deliver(string name, string first, string second, string third, Vector3? pointer = null)
     {
-        GameObject obj = Engine.Objects.FirstOrDefault(o => o.name == name && o.activeSelf);
+        GameObject obj = Shown(name);
         if (obj == null)
         {
             return "no shown object " + name;
@@ -241,7 +251,7 @@ public class ScenePlayer
 
     string Trigger(GameObject piece, string targetName, string message)
     {
-        GameObject target = Engine.Objects.FirstOrDefault(o => o.name == targetName && o.activeSelf);
+        GameObject target = Shown(targetName);
         if (target == null)
         {
             return "no shown object " + targetName;
@@ -324,6 +334,8 @@ public class ScenePlayer
             }
         }
     }
+
+    static GameObject Shown(string name) => Engine.Objects.FirstOrDefault(o => o.name == name && o.activeSelf);
 
     GameObject Named(string name) => Object(name) ?? Build(name, false);
 

@@ -26,7 +26,7 @@ public class ScreenTests : Play
     [Fact]
     public void TheLoaderResumesTheSavedLevelAfterThreeSeconds()
     {
-        Open("GameControllerScene17", 17, "set stopwatchValue 30");
+        Open("GameControllerScene17", 17, "set stopwatchValue 30; wait 1");
         Assert.DoesNotContain("scene loaded 17", Run("open GameControllerLoader; wait 2.9"));
         Assert.EndsWith("scene loaded 17", Run("wait 0.1"));
     }
