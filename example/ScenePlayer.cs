@@ -128,7 +128,9 @@ public class ScenePlayer
             {
                 return "no script " + words[1];
             }
-            GameObject obj = Object(words[2]) ?? Build(words[2], true);
+            // The scene's object of that name takes the script, unless it carries one already.
+            GameObject obj = Object(words[2]);
+            obj = obj == null || obj.GetComponent(helper) != null ? Build(words[2], true) : obj;
             obj.SetActive(true);
             obj.tag = count == 4 ? words[3] : obj.tag;
             Wire((MonoBehaviour)obj.AddComponent(helper));
