@@ -39,11 +39,14 @@ public class ScenePlayer
         changes.Clear();
         look = new Look();
         string said = Do(words);
-        if (said != null)
+        if (said == null)
         {
-            return said;
+            Compare();
         }
-        Compare();
+        else
+        {
+            changes.Add(said);
+        }
         return string.Join(Environment.NewLine, changes);
     }
 

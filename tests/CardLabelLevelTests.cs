@@ -109,15 +109,6 @@ public class CardLabelLevelTests : Play
     }
 
     [Theory]
-    [InlineData("GameControllerScene31", 40)]
-    [InlineData("GameControllerScene32", 68)]
-    [InlineData("GameControllerScene33", 29)]
-    public void TheHintShowsAnAdThenItsScene(string level, int hintScene)
-    {
-        Assert.EndsWith("scene loaded " + hintScene + "\nads shown 1", Open(level, 1, "set stopwatchValue 30; press MakeHint"));
-    }
-
-    [Theory]
     [InlineData("GameControllerScene32", "add DragController sun")]
     [InlineData("GameControllerScene33", "tilt Portrait")]
     public void TimeRunningOutLoses(string level, string moves)

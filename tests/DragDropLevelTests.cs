@@ -81,6 +81,16 @@ public class DragDropLevelTests : Play
     [InlineData("GameControllerScene27", 9)]
     [InlineData("GameControllerScene28", 65)]
     [InlineData("GameControllerScene29", 36)]
+    [InlineData("GameControllerScene31", 40)]
+    [InlineData("GameControllerScene32", 68)]
+    [InlineData("GameControllerScene33", 29)]
+    [InlineData("GameControllerScene34", 7)]
+    [InlineData("GameControllerScene35", 70)]
+    [InlineData("GameControllerScene39", 82)]
+    [InlineData("GameControllerScene41", 46)]
+    [InlineData("GameControllerScene42", 25)]
+    [InlineData("GameControllerScene44", 73)]
+    [InlineData("GameControllerScene50", 88)]
     public void TheHintShowsAnAdThenItsScene(string level, int hintScene)
     {
         Assert.EndsWith("scene loaded " + hintScene + "\nads shown 1", Open(level, 1, "set stopwatchValue 30; press MakeHint"));

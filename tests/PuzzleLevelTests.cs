@@ -88,19 +88,6 @@ public class PuzzleLevelTests : Play
     }
 
     [Theory]
-    [InlineData("GameControllerScene34", 7)]
-    [InlineData("GameControllerScene35", 70)]
-    [InlineData("GameControllerScene39", 82)]
-    [InlineData("GameControllerScene41", 46)]
-    [InlineData("GameControllerScene42", 25)]
-    [InlineData("GameControllerScene44", 73)]
-    [InlineData("GameControllerScene50", 88)]
-    public void TheHintShowsAnAdThenItsScene(string level, int hintScene)
-    {
-        Assert.EndsWith("scene loaded " + hintScene + "\nads shown 1", Open(level, 1, "set stopwatchValue 30; press MakeHint"));
-    }
-
-    [Theory]
     [InlineData("GameControllerScene36", 20)]
     [InlineData("GameControllerScene37", 41)]
     [InlineData("GameControllerScene38", 53)]
