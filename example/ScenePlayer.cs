@@ -87,7 +87,7 @@ public class ScenePlayer
             }
             changes.AddRange(facts.Where((fact, i) => fact != old[i]).Select(fact => obj.name + " " + fact));
         }
-        if (look.canvas != before.canvas)
+        if (look.canvas != before.canvas && !loaded)
         {
             changes.Add("Canvas holds " + look.canvas);
         }
