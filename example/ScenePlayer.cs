@@ -19,6 +19,8 @@ public class ScenePlayer
     bool started;
     Look look;
     readonly List<string> changes = new List<string>();
+    /// <summary>Where each object stood when the command began, or when it was made.</summary>
+    Dictionary<GameObject, string> from;
 
     /// <summary>A fresh run with the scene of the named script at the given build index.</summary>
     public ScenePlayer(string scriptName, int buildIndex = 0)
@@ -38,12 +40,15 @@ public class ScenePlayer
         }
         changes.Clear();
         look = new Look();
+        from = Engine.Objects.ToDictionary(o => o, Where);
         string said = Do(words);
         if (said == null)
         {
             Compare();
         }
-        else
+        // Once per command: where a moved object ends up, not each step on the way.
+        changes.AddRange(Engine.Objects.Where(o => from.TryGetValue(o, out string was) && Where(o) != was).Select(o => o.name + " " + Where(o)));
+        if (said != null)
         {
             changes.Add(said);
         }
@@ -83,6 +88,7 @@ public class ScenePlayer
             if (!before.objects.TryGetValue(obj, out string[] old))
             {
                 changes.Add("made " + obj.name);
+                from.TryAdd(obj, Where(obj));
                 continue;
             }
             changes.AddRange(facts.Where((fact, i) => fact != old[i]).Select(fact => obj.name + " " + fact));
@@ -210,7 +216,10 @@ public class ScenePlayer
             {
                 return "no script " + words[1];
             }
+            // Like the first scene, it starts with the first command that is not set.
             script = opened;
+            started = false;
+            return null;
         }
         else
         {
@@ -339,6 +348,8 @@ public class ScenePlayer
             }
         }
     }
+
+    static string Where(GameObject obj) => "at " + obj.transform.position.x.ToString("0.##") + " " + obj.transform.position.y.ToString("0.##");
 
     static GameObject Shown(string name) => Engine.Objects.FirstOrDefault(o => o.name == name && o.activeSelf);
 

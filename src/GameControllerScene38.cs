@@ -203,7 +203,7 @@ public class GameControllerScene38 : MonoBehaviour
             lastBallonTouched = recievedBallonName;
             ballonTouchCount++;
         }
-        else if (recievedBallonName == "Ballon Red" && lastBallonTouched == "Ballon Green")
+        else if (recievedBallonName == "Ballon Red" && lastBallonTouched == "Ballon Green" && ballonTouchCount == 4)
         {
             lastBallonTouched = recievedBallonName;
             ballonTouchCount++;

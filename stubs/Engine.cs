@@ -231,7 +231,7 @@ namespace UnityEngine
     /// <summary>Keeps its values in a file, so they last from one run to the next.</summary>
     public static class PlayerPrefs
     {
-        static readonly string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GameScripts", "PlayerPrefs.txt");
+        static readonly string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "GameScripts", "PlayerPrefs.txt");
 
         static Dictionary<string, int> Read() => File.Exists(file)
             ? File.ReadAllLines(file).Select(line => line.Split('=')).ToDictionary(pair => pair[0], pair => int.Parse(pair[1]))

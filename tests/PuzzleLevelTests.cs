@@ -55,6 +55,7 @@ public class PuzzleLevelTests : Play
     [InlineData("GameControllerScene36", "add CircleNumberTouchControllerScene36 One; add CircleNumberTouchControllerScene36 Two; tap Two; tap One", "destroyed Two", "destroyed One")]
     [InlineData("GameControllerScene37", "add CircleNumberTouchControllerScene37 One; add CircleNumberTouchControllerScene37 Three; tap One; tap Three")]
     [InlineData("GameControllerScene38", "add DetectBallonTouchController \"Ballon Green\"; add DetectBallonTouchController \"Ballon Orange\"; tap \"Ballon Orange\"; tap \"Ballon Green\"")]
+    [InlineData("GameControllerScene38", "add DetectBallonTouchController \"Ballon Green\"; add DetectBallonTouchController \"Ballon Red\"; tap \"Ballon Green\"; tap \"Ballon Red\"")]
     [InlineData("GameControllerScene40", "add NumberTouchController Five; tap Five")]
     [InlineData("GameControllerScene41", "add ShapeTouchController \"Shape Option 1\"; add ShapeTouchController \"Shape Option 3\"; tap \"Shape Option 1\"; tap \"Shape Option 3\"")]
     [InlineData("GameControllerScene42", "add FaucetTouchController Faucet; add DetectWaterController Sink; drop Water on Sink; tap Faucet")]

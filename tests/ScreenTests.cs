@@ -49,7 +49,7 @@ public class ScreenTests : Play
     [Fact]
     public void AnAdIsShownOnceEvenWhenSeveralScenesListenForIt()
     {
-        Open("HelpController", 3, "set nextSceneIndex 1; press NextScene; open GameControllerScene17 17; set stopwatchValue 30");
+        Open("HelpController", 3, "set nextSceneIndex 1; press NextScene; open GameControllerScene17 17; set stopwatchValue 30; wait 0.02");
         Assert.Equal("scene loaded 23\nads shown 2", Run("press MakeHint"));
     }
 
