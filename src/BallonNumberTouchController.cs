@@ -22,26 +22,27 @@ public class BallonNumberTouchController : MonoBehaviour
             gameController.IncrementCorrectTouch(true);
         }
 
-        else if (gameObject.name == "Bigger 2")
+        else if (gameObject.name == "Bigger 2" && ballonGroup.GetComponent<Animator>().GetInteger("State") == 1)
         {
             ballonGroup.GetComponent<Animator>().SetInteger("State", 2);
             gameController.IncrementCorrectTouch(true);
         }
 
-        else if (gameObject.name == "Bigger 3")
+        else if (gameObject.name == "Bigger 3" && ballonGroup.GetComponent<Animator>().GetInteger("State") == 2)
         {
             ballonGroup.GetComponent<Animator>().SetInteger("State", 3);
             gameController.IncrementCorrectTouch(true);
         }
 
-        else if (gameObject.name == "Bigger 4")
+        else if (gameObject.name == "Bigger 4" && ballonGroup.GetComponent<Animator>().GetInteger("State") == 3)
         {
             gameController.IncrementCorrectTouch(true);
         }
 
         else
         {
-            // Tapping any other balloon hides the whole group, so no further taps can count.
+            // Tapping any other balloon, or one out of order, hides the whole group, so no further
+            // taps can count.
             ballonGroup.SetActive(false);
             gameController.IncrementCorrectTouch(false);
         }

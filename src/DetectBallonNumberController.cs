@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// A tap handler for the balloons in Scene47. Correct balloons are named "Correct 1" to "Correct
-/// 4".
+/// 4" and must be tapped in order.
 /// </summary>
 public class DetectBallonNumberController : MonoBehaviour
 {
@@ -22,27 +22,27 @@ public class DetectBallonNumberController : MonoBehaviour
             gameController.IncrementCorrectTouch(true);
         }
 
-        else if (gameObject.name == "Correct 2")
+        else if (gameObject.name == "Correct 2" && ballonGroup.GetComponent<Animator>().GetInteger("State") == 1)
         {
             ballonGroup.GetComponent<Animator>().SetInteger("State", 2);
             gameController.IncrementCorrectTouch(true);
         }
 
-        else if (gameObject.name == "Correct 3")
+        else if (gameObject.name == "Correct 3" && ballonGroup.GetComponent<Animator>().GetInteger("State") == 2)
         {
             ballonGroup.GetComponent<Animator>().SetInteger("State", 3);
             gameController.IncrementCorrectTouch(true);
         }
 
-        else if (gameObject.name == "Correct 4")
+        else if (gameObject.name == "Correct 4" && ballonGroup.GetComponent<Animator>().GetInteger("State") == 3)
         {
             gameController.IncrementCorrectTouch(true);
         }
 
         else
         {
-            // Any other balloon hides the whole group, which ends further input, and reports a
-            // failure.
+            // Any other balloon, or one out of order, hides the whole group, which ends further
+            // input, and reports a failure.
             ballonGroup.SetActive(false);
             gameController.IncrementCorrectTouch(false);
         }

@@ -51,7 +51,7 @@ public class GameControllerScene1 : MonoBehaviour
                 idleStopwatchClock.SetActive(false);
                 animatedStopwatchClock.SetActive(true);
                 yield return new WaitForSeconds(1f);
-                stopwatchValue--;
+                if (!stopStopWatch) stopwatchValue--;
                 PrintStopwatchValue();
             }
             else

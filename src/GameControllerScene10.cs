@@ -49,7 +49,7 @@ public class GameControllerScene10 : MonoBehaviour
                 idleStopwatchClock.SetActive(false);
                 animatedStopwatchClock.SetActive(true);
                 yield return new WaitForSeconds(1f);
-                stopwatchValue--;
+                if (!stopStopWatch) stopwatchValue--;
                 PrintStopwatchValue();
             }
             else

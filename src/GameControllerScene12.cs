@@ -64,7 +64,7 @@ public class GameControllerScene12 : MonoBehaviour
         // so the coroutine ends at most stopwatchValue seconds after Start.
         for (int i = stopwatchValue; i >= 1; i--)
         {
-            // Checked each pass, so a finish only freezes the count from the next second on.
+            // Checked each pass and again after the wait, so a finish freezes the count at once.
             if (stopStopWatch == false)
             {
                 // Set an animated version of the stopwatch.
@@ -73,7 +73,7 @@ public class GameControllerScene12 : MonoBehaviour
                 yield return new WaitForSeconds(1);
                 // Decrements the public field itself, which Update reads as the time left, e.g. 30
                 // at start becomes 29 after one second.
-                stopwatchValue--;
+                if (stopStopWatch == false) stopwatchValue--;
                 PrintStopwatchValue();
             }
             else

@@ -72,7 +72,7 @@ public class GameControllerScene13 : MonoBehaviour
                 yield return new WaitForSeconds(1);
                 // Update reads this field as the time left, e.g. 30 becomes 29 after the first
                 // second.
-                stopwatchValue--;
+                if (stopStopWatch == false) stopwatchValue--;
                 PrintStopwatchValue();
             }
             else

@@ -74,7 +74,7 @@ public class GameControllerScene14 : MonoBehaviour
                 animatedStopwatchClock.SetActive(true);
                 yield return new WaitForSeconds(1);
                 // Update treats this field as seconds left, e.g. 40 becomes 39 after one second.
-                stopwatchValue--;
+                if (stopStopWatch == false) stopwatchValue--;
                 PrintStopwatchValue();
             }
             else

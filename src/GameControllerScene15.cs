@@ -65,7 +65,7 @@ public class GameControllerScene15 : MonoBehaviour
                 yield return new WaitForSeconds(1);
                 // The displayed value is decremented only after the wait, so the first second
                 // passes with the full value on screen.
-                stopwatchValue--;
+                if (!stopStopWatch) stopwatchValue--;
                 PrintStopwatchValue();
             }
             else

@@ -50,7 +50,7 @@ public class GameControllerScene17 : MonoBehaviour
                 idleStopwatchClock.SetActive(false);
                 animatedStopwatchClock.SetActive(true);
                 yield return new WaitForSeconds(1);
-                stopwatchValue--;
+                if (!stopStopWatch) stopwatchValue--;
                 PrintStopwatchValue();
             }
             else

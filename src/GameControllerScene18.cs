@@ -61,7 +61,7 @@ public class GameControllerScene18 : MonoBehaviour
 
           // 3: This is the only place the value decreases. Update reads it every frame to choose
           // the star count or the timeout.
-          stopwatchValue--;
+          if(!stopStopWatch) stopwatchValue--;
           PrintStopwatchValue();
         }
         else

@@ -58,7 +58,7 @@ public class GameControllerScene19 : MonoBehaviour
 
           // 3: The only place the value decreases. Update reads it each frame to choose the star
           // count or the timeout.
-          stopwatchValue--;
+          if(!stopStopWatch) stopwatchValue--;
           PrintStopwatchValue();
         }
         else

@@ -53,7 +53,7 @@ public class GameControllerScene2 : MonoBehaviour
 
           yield return new WaitForSeconds(1);
           // 3: The only decrement. Update reads it to choose stars or the timeout.
-          stopwatchValue--;
+          if(!stopStopWatch) stopwatchValue--;
           PrintStopwatchValue();
         }
         else

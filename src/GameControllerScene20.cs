@@ -61,7 +61,7 @@ public class GameControllerScene20 : MonoBehaviour
           yield return new WaitForSeconds(1);
 
           // 3: The only decrement. Update reads it to choose stars or the timeout.
-          stopwatchValue--;
+          if(!stopStopWatch) stopwatchValue--;
           PrintStopwatchValue();
         }
         else
@@ -113,9 +113,10 @@ public class GameControllerScene20 : MonoBehaviour
           appearComponentsCounter++;
         }
       }
-      else if(stopwatchValue == 0 || (inputValue != 7 && confirmed))
+      else if(stopwatchValue == 0 || (inputValue != 7 && confirmed && appearComponentsCounter == 0))
       {
-        // 3: These run every frame while failed. Only the sound and the reload arrow are guarded.
+        // 3: These run every frame on a timeout and once for a wrong answer. Only the sound and
+        // the reload arrow are guarded.
         questionText.SetActive(false);
         componentsGroup.SetActive(false);
         tryAgainText.SetActive(true);

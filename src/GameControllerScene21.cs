@@ -61,7 +61,7 @@ public class GameControllerScene21 : MonoBehaviour
                 idleStopwatchClock.SetActive(false);
                 animatedStopwatchClock.SetActive(true);
                 yield return new WaitForSeconds(1);
-                stopwatchValue--;
+                if (!stopStopWatch) stopwatchValue--;
                 PrintStopwatchValue();
             } else
             {

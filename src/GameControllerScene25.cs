@@ -72,7 +72,7 @@ public class GameControllerScene25 : MonoBehaviour
                 yield return new WaitForSeconds(1f);
 
                 // decrease value by one and print it on the screen
-                stopwatchValue -= 1;
+                if (!stopStopWatch) stopwatchValue -= 1;
                 PrintStopwatchValue();
             }
             else

@@ -67,7 +67,7 @@ public class GameControllerScene26 : MonoBehaviour
                 yield return new WaitForSeconds(1f);
 
                 // decrease value by one and print it on the screen
-                stopwatchValue -= 1;
+                if (!stopStopWatch) stopwatchValue -= 1;
                 PrintStopwatchValue();
             }
             else {

@@ -55,7 +55,7 @@ public class GameControllerScene28 : MonoBehaviour
                 // The decrement comes after the wait, so a start value of 30 shows 30 for a full
                 // second before 29.
                 yield return new WaitForSeconds(1);
-                stopwatchValue--;
+                if (stopStopWatch == false) stopwatchValue--;
                 PrintStopwatchValue();
             }
             else

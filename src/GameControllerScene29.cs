@@ -54,7 +54,7 @@ public class GameControllerScene29 : MonoBehaviour
                 idleStopwatchClock.SetActive(false);
                 animatedStopwatchClock.SetActive(true);
                 yield return new WaitForSeconds(1);
-                stopwatchValue--;
+                if (stopStopWatch == false) stopwatchValue--;
                 PrintStopwatchValue();
             }
             else

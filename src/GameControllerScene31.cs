@@ -78,7 +78,7 @@ public class GameControllerScene31 : MonoBehaviour
 
                 // The decrement comes after the wait, so the first visible change happens one
                 // second after Start. With 30 it reaches 0 after 30 ticks.
-                stopwatchValue--;
+                if (!stopStopWatch) stopwatchValue--;
                 PrintStopwatchValue();
             }
             else

@@ -70,7 +70,7 @@ public class GameControllerScene32 : MonoBehaviour
 
                 yield return new WaitForSeconds(1.0f);
 
-                stopwatchValue--;
+                if (!stopStopWatch) stopwatchValue--;
                 PrintStopwatchValue();
             }
             else

@@ -69,7 +69,7 @@ public class GameControllerScene33 : MonoBehaviour
 
                 yield return new WaitForSeconds(1.0f);
 
-                stopwatchValue--;
+                if (!stopStopWatch) stopwatchValue--;
                 PrintStopwatchValue();
             }
             else

@@ -69,7 +69,7 @@ public class GameControllerScene34 : MonoBehaviour
 
                 // The value drops only after the one-second wait, so a start of 30 shows 30 for
                 // the first full second.
-                stopwatchValue -= 1;
+                if (!stopStopWatch) stopwatchValue -= 1;
                 PrintStopwatchValue();
 
             }

@@ -55,7 +55,7 @@ public class GameControllerScene36 : MonoBehaviour
 
                 yield return new WaitForSeconds(1f);
 
-                stopwatchValue -= 1;
+                if (!stopStopWatch) stopwatchValue -= 1;
                 PrintStopwatchValue();
 
             }

@@ -54,7 +54,7 @@ public class GameControllerScene37 : MonoBehaviour
 
                 yield return new WaitForSeconds(1f);
 
-                stopwatchValue -= 1;
+                if (!stopStopWatch) stopwatchValue -= 1;
                 PrintStopwatchValue();
 
             }

@@ -64,7 +64,7 @@ public class GameControllerScene38 : MonoBehaviour
                 // The value drops only after the full second, so reaching zero takes
                 // stopwatchValue seconds from start.
                 yield return new WaitForSeconds(1);
-                stopwatchValue--; //decrement the timer value
+                if (!stopStopWatch) stopwatchValue--; //decrement the timer value
                 PrintStopwatchValue(); //print it again
             }
             else
@@ -188,7 +188,7 @@ public class GameControllerScene38 : MonoBehaviour
             lastBallonTouched = recievedBallonName;
             ballonTouchCount++;
         }
-        else if(recievedBallonName == "Ballon Orange" && lastBallonTouched == "Ballon Green")
+        else if(recievedBallonName == "Ballon Orange" && lastBallonTouched == "Ballon Green" && ballonTouchCount == 1)
         {
             lastBallonTouched = recievedBallonName;
             ballonTouchCount++;

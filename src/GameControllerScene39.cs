@@ -56,7 +56,7 @@ public class GameControllerScene39 : MonoBehaviour
                 animatedStopwatchClock.SetActive(true);
 
                 yield return new WaitForSeconds(1);
-                stopwatchValue--; //decrement the timer value
+                if (!stopStopWatch) stopwatchValue--; //decrement the timer value
                 PrintStopwatchValue(); //print it again
             }
             else
@@ -121,6 +121,7 @@ public class GameControllerScene39 : MonoBehaviour
         {
             idleStopwatchClock.SetActive(true);
             animatedStopwatchClock.SetActive(false);
+            hint.SetActive(false);
 
             if (appearComponentsCounter == 0)
             {

@@ -58,7 +58,7 @@ public class GameControllerScene4 : MonoBehaviour
                 animatedStopwatchClock.SetActive(true);
 
                 yield return new WaitForSeconds(1);
-                stopwatchValue--; //decrement the timer value
+                if (!stopStopWatch) stopwatchValue--; //decrement the timer value
                 PrintStopwatchValue(); //print it again
             }
             else

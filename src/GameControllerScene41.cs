@@ -54,7 +54,7 @@ public class GameControllerScene41 : MonoBehaviour
                 yield return new WaitForSeconds(1);
                 // The decrement happens after the wait, so a result set during that second is
                 // graded on the value still shown.
-                stopwatchValue--;
+                if (!stopStopWatch) stopwatchValue--;
                 PrintStopwatchValue();
             }
             else
@@ -110,6 +110,7 @@ public class GameControllerScene41 : MonoBehaviour
         {
             idleStopwatchClock.SetActive(true);
             animatedStopwatchClock.SetActive(false);
+            hint.SetActive(false);
             if(appearComponentsCounter == 0)
             {
                 Instantiate(wrongSound, transform.position, Quaternion.identity); 

@@ -53,7 +53,7 @@ public class GameControllerScene46 : MonoBehaviour
                 // The value drops only after the wait, so the display shows the full time for the
                 // first second.
                 yield return new WaitForSeconds(1f);
-                stopwatchValue -= 1;
+                if (stopStopWatch == false) stopwatchValue -= 1;
                 PrintStopwatchValue();
             }
 

@@ -74,7 +74,7 @@ public class GameControllerScene47 : MonoBehaviour
                 // WaitForSeconds lets us to count by seconds. Countdown each 1 second.
                 yield return new WaitForSeconds(1);
                 // Countdown.
-                stopwatchValue--;
+                if (stopStopWatch == false) stopwatchValue--;
                 // Shows the value of stopwatchValue on screen.
                 PrintStopwatchValue();
             }

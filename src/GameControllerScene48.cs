@@ -77,7 +77,7 @@ public class GameControllerScene48 : MonoBehaviour
 
                 yield return new WaitForSeconds(1f);
 
-                stopwatchValue--;
+                if (!stopStopWatch) stopwatchValue--;
 
                 PrintStopwatchValue();
 

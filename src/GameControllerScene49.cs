@@ -92,7 +92,7 @@ public class GameControllerScene49 : MonoBehaviour
 
                 yield return new WaitForSeconds(1);
 
-                stopwatchValue--;
+                if (stopStopWatch == false) stopwatchValue--;
                 PrintStopwatchValue();
             }
             else

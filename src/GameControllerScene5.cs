@@ -73,7 +73,7 @@ public class GameControllerScene5 : MonoBehaviour
 
                 yield return new WaitForSeconds(1);
 
-                stopwatchValue--;
+                if (stopStopWatch == false) stopwatchValue--;
                 PrintStopwatchValue();
             }
             else

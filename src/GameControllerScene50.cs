@@ -62,7 +62,7 @@ public class GameControllerScene50 : MonoBehaviour
 
                 yield return new WaitForSeconds(1);
 
-                stopwatchValue--;
+                if (stopStopWatch == false) stopwatchValue--;
                 PrintStopwatchValue();
             }
             else

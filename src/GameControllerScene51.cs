@@ -71,7 +71,7 @@ public class GameControllerScene51 : MonoBehaviour
 
 			yield return new WaitForSeconds (1f);
 			// Reaching 0 here is what Update treats as a timeout.
-			stopwatchValue--;
+			if(!stopStopWatch) stopwatchValue--;
 
 			PrintStopwatchValue();
 			}
@@ -125,7 +125,7 @@ public class GameControllerScene51 : MonoBehaviour
 				appearComponentsCounter++;
 			}
 		}
-		else if(stopwatchValue == 0 || (inputValue != 1 && confirmed))
+		else if(stopwatchValue == 0 || (inputValue != 1 && confirmed && appearComponentsCounter == 0))
 		{
 			componentsGroup.SetActive(false);
 			tryAgainText.SetActive(true);

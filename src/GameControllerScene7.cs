@@ -76,7 +76,7 @@ public class GameControllerScene7 : MonoBehaviour
 
 			yield return new WaitForSeconds (1f);
 			// Hitting 0 is the timeout that Update checks for.
-			stopwatchValue--;
+			if(!stopStopWatch) stopwatchValue--;
 
 			PrintStopwatchValue();
 			}

@@ -56,7 +56,7 @@ public class GameControllerScene8 : MonoBehaviour
                 yield return new WaitForSeconds(1.0f);
                 // The value drops only after the one-second wait, so a starting value of 30 shows
                 // 30 for a full second before showing 29.
-                stopwatchValue = stopwatchValue - 1;
+                if (stopStopWatch == false) stopwatchValue = stopwatchValue - 1;
                 PrintStopwatchValue();
             }
             else {

@@ -51,7 +51,7 @@ public class GameControllerScene9 : MonoBehaviour
                 idleStopwatchClock.SetActive(false);
                 animatedStopwatchClock.SetActive(true);
                 yield return new WaitForSeconds(1.0f);
-                stopwatchValue = stopwatchValue - 1;
+                if (stopStopWatch == false) stopwatchValue = stopwatchValue - 1;
                 PrintStopwatchValue();
             }
             else {

@@ -31,6 +31,16 @@ public class TypedAnswerLevelTests : Play
     }
 
     [Theory]
+    [InlineData("GameControllerScene8", "type 30", 11)]
+    [InlineData("GameControllerScene9", "type vwxyz; press SetConfirmed", 76)]
+    public void AnAnswerInTheLastSecondStopsTheClockBeforeItRunsOut(string level, string moves, int next)
+    {
+        string output = Open(level, 1, "set stopwatchValue 1; wait 0.5; " + moves + "; wait 3; press NextScene");
+        AssertWon(output, 1, next);
+        Assert.DoesNotContain("tryAgain", output);
+    }
+
+    [Theory]
     [InlineData("GameControllerScene1", "type nothing; press SetConfirmed")]
     [InlineData("GameControllerScene5", "type 91; press SetConfirmation")]
     [InlineData("GameControllerScene8", "type 31; wait 31")]
