@@ -180,17 +180,17 @@ public class GameControllerScene31 : MonoBehaviour
     private IEnumerator InstantiateThreeStars()
     {
         // left star
-        Image tempLeftStarImage = Instantiate(leftStar, leftStar.transform.position, Quaternion.Euler(0, 0, 50)) as Image;
+        Image tempLeftStarImage = Instantiate(leftStar, leftStar.transform.position, Quaternion.Euler(0, 0, 50));
         tempLeftStarImage.transform.SetParent(GameObject.Find("Canvas").transform, false);
         yield return new WaitForSeconds(0.5f);
 
         // middle star
-        Image tempMiddleStarImage = Instantiate(middleStar, middleStar.transform.position, Quaternion.Euler(0, 0, 20)) as Image;
+        Image tempMiddleStarImage = Instantiate(middleStar, middleStar.transform.position, Quaternion.Euler(0, 0, 20));
         tempMiddleStarImage.transform.SetParent(GameObject.Find("Canvas").transform, false);
         yield return new WaitForSeconds(0.5f);
 
         // right star
-        Image tempRightStarImage = Instantiate(rightStar, rightStar.transform.position, Quaternion.Euler(0, 0, 50)) as Image;
+        Image tempRightStarImage = Instantiate(rightStar, rightStar.transform.position, Quaternion.Euler(0, 0, 50));
         tempRightStarImage.transform.SetParent(GameObject.Find("Canvas").transform, false);
         yield return new WaitForSeconds(1.0f);
 
@@ -201,12 +201,12 @@ public class GameControllerScene31 : MonoBehaviour
     private IEnumerator InstantiateTwoStars()
     {
         // left star
-        Image tempLeftStarImage = Instantiate(leftStar, leftStar.transform.position, Quaternion.Euler(0, 0, 50)) as Image;
+        Image tempLeftStarImage = Instantiate(leftStar, leftStar.transform.position, Quaternion.Euler(0, 0, 50));
         tempLeftStarImage.transform.SetParent(GameObject.Find("Canvas").transform, false);
         yield return new WaitForSeconds(0.5f);
 
         // middle star
-        Image tempMiddleStarImage = Instantiate(middleStar, middleStar.transform.position, Quaternion.Euler(0, 0, 20)) as Image;
+        Image tempMiddleStarImage = Instantiate(middleStar, middleStar.transform.position, Quaternion.Euler(0, 0, 20));
         tempMiddleStarImage.transform.SetParent(GameObject.Find("Canvas").transform, false);
         yield return new WaitForSeconds(1.0f);
 
@@ -217,7 +217,7 @@ public class GameControllerScene31 : MonoBehaviour
     private IEnumerator InstantiateOneStars()
     {
         // middle star
-        Image tempMiddleStarImage = Instantiate(middleStar, middleStar.transform.position, Quaternion.Euler(0, 0, 20)) as Image;
+        Image tempMiddleStarImage = Instantiate(middleStar, middleStar.transform.position, Quaternion.Euler(0, 0, 20));
         tempMiddleStarImage.transform.SetParent(GameObject.Find("Canvas").transform, false);
         yield return new WaitForSeconds(1.0f);
 

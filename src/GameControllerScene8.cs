@@ -120,30 +120,30 @@ public class GameControllerScene8 : MonoBehaviour
     IEnumerator InstantiateThreeStars(){
         // Copies are parented to the canvas with worldPositionStays false, so they keep the
         // template's local layout rather than its world position.
-        Image tempLeftStarImage = (Image)Instantiate(leftStar, leftStar.transform.position, Quaternion.Euler(0.0f, 0.0f, 50f));
+        Image tempLeftStarImage = Instantiate(leftStar, leftStar.transform.position, Quaternion.Euler(0.0f, 0.0f, 50f));
         tempLeftStarImage.transform.SetParent(GameObject.Find("Canvas").transform, false);
         // Half-second gaps make the stars appear one after another, and the next arrow appears a
         // second after the last one.
         yield return new WaitForSeconds(0.5f);
-        Image tempMiddleStarImage = (Image)Instantiate(middleStar, middleStar.transform.position, Quaternion.Euler(0.0f, 0.0f, 20f));
+        Image tempMiddleStarImage = Instantiate(middleStar, middleStar.transform.position, Quaternion.Euler(0.0f, 0.0f, 20f));
         tempMiddleStarImage.transform.SetParent(GameObject.Find("Canvas").transform, false);
         yield return new WaitForSeconds(0.5f);
-        Image tempRightStarImage = (Image)Instantiate(rightStar, rightStar.transform.position, Quaternion.Euler(0.0f, 0.0f, 50f));
+        Image tempRightStarImage = Instantiate(rightStar, rightStar.transform.position, Quaternion.Euler(0.0f, 0.0f, 50f));
         tempRightStarImage.transform.SetParent(GameObject.Find("Canvas").transform, false);
         yield return new WaitForSeconds(1.0f);
         nextArrow.SetActive(true);
     }
     IEnumerator InstantiateTwoStars(){
-        Image tempLeftStarImage = (Image)Instantiate(leftStar, leftStar.transform.position, Quaternion.Euler(0.0f, 0.0f, 50f));
+        Image tempLeftStarImage = Instantiate(leftStar, leftStar.transform.position, Quaternion.Euler(0.0f, 0.0f, 50f));
         tempLeftStarImage.transform.SetParent(GameObject.Find("Canvas").transform, false);
         yield return new WaitForSeconds(0.5f);
-        Image tempMiddleStarImage = (Image)Instantiate(middleStar, middleStar.transform.position, Quaternion.Euler(0.0f, 0.0f, 20f));
+        Image tempMiddleStarImage = Instantiate(middleStar, middleStar.transform.position, Quaternion.Euler(0.0f, 0.0f, 20f));
         tempMiddleStarImage.transform.SetParent(GameObject.Find("Canvas").transform, false);
         yield return new WaitForSeconds(1.0f);
         nextArrow.SetActive(true);
     }
     IEnumerator InstantiateOneStars(){
-        Image tempMiddleStarImage = (Image)Instantiate(middleStar, middleStar.transform.position, Quaternion.Euler(0.0f, 0.0f, 20f));
+        Image tempMiddleStarImage = Instantiate(middleStar, middleStar.transform.position, Quaternion.Euler(0.0f, 0.0f, 20f));
         tempMiddleStarImage.transform.SetParent(GameObject.Find("Canvas").transform, false);
         yield return new WaitForSeconds(1.0f);
         nextArrow.SetActive(true);
@@ -154,9 +154,7 @@ public class GameControllerScene8 : MonoBehaviour
     }
 
     public void ReloadScene(){
-        Scene thisScene = SceneManager.GetActiveScene();
-        int sceneBuildIndex = thisScene.buildIndex;
-        SceneManager.LoadScene(sceneBuildIndex);
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
     }
 
     public void QuitGame(){
